@@ -48,6 +48,7 @@ public static class Level0
 		GameObject tooEarly = ClosableScreen("SCREEN_TooEarly");
 		Engine.RegisterResource("Schermate/SCREEN_NoConnection", NoConnectionPrefab());
 
+		var games = new Games(screenScore, screenApp);
 		GameObject caselle = Obj("Caselle", main, 0, 0, 0);
 		var days = new DayItem[15];
 		for (int n = 1; n <= 15; n++)
@@ -63,7 +64,7 @@ public static class Level0
 			day.gameID = n;
 			day.Skyline = n;
 			day.TooEarlyScreen = tooEarly;
-			day.relatedGame = Games.Build(n, screenScore, screenApp);
+			day.relatedGame = games.Build(n);
 			day.gestureSprite = Tex();
 			day.gameDescription = "DAY " + n;
 			day.spriteDay = Sprite("Date", cell, 0, 0, -0.1f);

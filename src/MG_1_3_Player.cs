@@ -135,8 +135,8 @@ public class MG_1_3_Player : MonoBehaviour {
 			
 		alternateStep = !alternateStep;
 
-		// Clears any pending "GoStill" call before the mid-step pose is scheduled.
-		CancelInvoke("GoStill");
+		// Clears any pending "MidStep" call before the mid-step pose is scheduled again.
+		CancelInvoke("MidStep");
 		Invoke("MidStep", 0.1f);
 	}
 

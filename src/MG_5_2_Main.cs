@@ -108,9 +108,8 @@ public class MG_5_2_MAIN : MonoBehaviour {
 		
 		gameRunning = false;
 		
-		// This compares remaining time with startTimer, a realtimeSinceStartup timestamp, not with
-		// playTime.
-		if(nowTimer >= startTimer - 0.001f){
+		// Time left still at playTime means the clock had not started: the tap came too early.
+		if(nowTimer >= playTime - 0.001f){
 			//PERSO!
 			result = (GameObject)Instantiate(youLose, transform.position + new Vector3(0,0,0.9f), Quaternion.identity);
 			result.GetComponent<EndMiniGame>().gameID = gameID;

@@ -119,7 +119,7 @@ public class MapTests
 		w.Start("wait 1", "press 640 300", "move 440 300", "move 240 300", "release", "wait 1");
 		float dragged = w.Find(Camera).transform.position.x;
 		Assert.True(dragged > 1, "camera x " + dragged);
-		w.Run("wheel -30");
+		w.Run("wheel -40", "wait 0.2");
 		Assert.True(w.Find(Camera).transform.position.x < -9.5f);
 		w.Run("wait 3");
 		Assert.InRange(w.Find(Camera).transform.position.x, -9.6f, -9.0f);

@@ -188,8 +188,7 @@ namespace UnityEngine
 
 		static void Touches()
 		{
-			if (Input.touchCount == 0) return;
-			Touch t = Input.GetTouch(0);
+			if (!(Input.current is Touch t)) return;
 			if (t.phase == TouchPhase.Began)
 			{
 				mouseTarget = Raycast(t.position);

@@ -240,8 +240,14 @@ namespace UnityEngine
 		}
 		static float Div(float a, float b) => b == 0 ? 0 : a / b;
 
-		public Vector3 right { get { float r = euler.z * Mathf.Deg2Rad; return new Vector3(Mathf.Cos(r), Mathf.Sin(r), 0); } }
-		public Vector3 up { get { float r = euler.z * Mathf.Deg2Rad; return new Vector3(-Mathf.Sin(r), Mathf.Cos(r), 0); } }
+		// Turned by z, then by y; a turn about x is left out.
+		public Vector3 right => Turn(new Vector3(Mathf.Cos(euler.z * Mathf.Deg2Rad), Mathf.Sin(euler.z * Mathf.Deg2Rad), 0));
+		public Vector3 up => Turn(new Vector3(-Mathf.Sin(euler.z * Mathf.Deg2Rad), Mathf.Cos(euler.z * Mathf.Deg2Rad), 0));
+		Vector3 Turn(Vector3 v)
+		{
+			float y = euler.y * Mathf.Deg2Rad;
+			return new Vector3(v.x * Mathf.Cos(y), v.y, -v.x * Mathf.Sin(y));
+		}
 
 		public Transform parent
 		{

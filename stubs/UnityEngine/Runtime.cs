@@ -42,14 +42,16 @@ namespace UnityEngine
 		static float wheel;
 		static KeyCode key;
 
-		public static int touchCount => touching ? 1 : 0;
+		// A finger that lifts this frame is off the screen already, as a mouse button that went up.
+		public static int touchCount => touching && touch.phase != TouchPhase.Ended ? 1 : 0;
 		public static Touch GetTouch(int index)
 		{
-			if (index != 0 || !touching) throw new ArgumentException("Index out of bounds.");
+			if (index != 0 || touchCount == 0) throw new ArgumentException("Index out of bounds.");
 			return touch;
 		}
+		internal static Touch? current => touching ? touch : null;
 		public static Vector3 mousePosition => touch.position;
-		public static bool GetMouseButton(int button) => button == 0 && touching && touch.phase != TouchPhase.Ended;
+		public static bool GetMouseButton(int button) => button == 0 && touchCount > 0;
 		public static float GetAxis(string axis) => axis == "Mouse ScrollWheel" ? wheel : 0;
 		public static bool GetKeyDown(KeyCode k) => key == k;
 		public static Vector3 acceleration { get; set; }
