@@ -13,8 +13,6 @@ public class MapTests
 
 	static readonly string[] SkipGame = { "tap SCREEN_SKYLINE_2(Clone)/SkipSkylineButton", "wait 0.3", "tap SCREEN_SKYLINE_2(Clone)/SkipSkylineGame", "wait 1" };
 
-	static string[] Land(int day) => new[] { "wait 1", "press " + Balloon, "move MAIN_GROUP/Caselle/DayItem_" + day, "wait 0.5", "release", "wait 2.5" };
-
 	[Fact]
 	public void Start_gives_the_manager_its_day_audio_and_catalogue_and_sets_notifications()
 	{
@@ -129,7 +127,7 @@ public class MapTests
 	public void Balloon_released_on_a_day_lands_there_and_opens_its_skyline()
 	{
 		using var w = new World();
-		w.Start(Land(2)[..5]);
+		w.Start("wait 1", "press " + Balloon, "move MAIN_GROUP/Caselle/DayItem_2", "wait 0.5", "release");
 		w.Run("wait 0.5");
 		Assert.True(w.Find("LockLayer").collider.enabled);
 		w.Run("wait 2");
@@ -153,7 +151,7 @@ public class MapTests
 		using var w = new World();
 		w.Start();
 		w.GM.dayNow = new DateTime(DateTime.Now.Year, 6, 15).DayOfYear;
-		w.Run(Land(3));
+		w.Land(3);
 		Assert.True(w.Active("SCREEN_TooEarly(Clone)"));
 		Assert.False(w.Active("SCREEN_SKYLINE_3(Clone)"));
 		w.Run("tap SCREEN_TooEarly(Clone)/Close", "wait 0.5");
@@ -164,7 +162,7 @@ public class MapTests
 	public void Skyline_skips_its_animation_then_the_game_to_the_app_screen()
 	{
 		using var w = new World();
-		w.Start(Land(2));
+		w.Start().Land(2);
 		w.Run("tap SCREEN_SKYLINE_2(Clone)/SkipSkylineButton", "wait 0.5");
 		Assert.Null(w.Find("SkipSkylineButton"));
 		Assert.True(w.GM.GameAmbient.isPlaying);
@@ -178,7 +176,7 @@ public class MapTests
 	public void Skyline_skip_game_in_demo_mode_returns_to_the_balloon()
 	{
 		using var w = new World(Demo);
-		w.Start(Land(2));
+		w.Start().Land(2);
 		w.Run(SkipGame);
 		Assert.Null(w.Find("SCREEN_SKYLINE_2(Clone)"));
 		Assert.Null(w.Find("SCREEN_App(Clone)"));
@@ -189,7 +187,7 @@ public class MapTests
 	public void App_screen_shows_the_partner_app_its_big_screenshot_and_opens_the_store()
 	{
 		using var w = new World();
-		w.Start(Land(2));
+		w.Start().Land(2);
 		w.Run(SkipGame);
 		const string app = "SCREEN_App(Clone)/";
 		Assert.Equal("PARTNER APP 3", w.Get<TextMesh>(app + "AppName").text);
@@ -248,7 +246,7 @@ public class MapTests
 	public void Partner_app_seen_then_installed_is_reported_once_on_the_next_download()
 	{
 		using var w = new World();
-		w.Start(Land(2));
+		w.Start().Land(2);
 		w.Run(SkipGame);
 		Directory.CreateDirectory("data/data/com.example.partner03");
 		w.Run("pause", "resume", "wait 1", "pause", "resume", "wait 1");

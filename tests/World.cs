@@ -76,6 +76,20 @@ public sealed class World : IDisposable
 		return this;
 	}
 
+	/// <summary>Drags the balloon onto a day and waits until its skyline is up.</summary>
+	public World Land(int day) => Run("wait 1", "press MAIN_GROUP/Calendar/Mongolfiera", "move MAIN_GROUP/Caselle/DayItem_" + day, "wait 0.5", "release", "wait 2.5");
+
+	/// <summary>From the start: the day's skyline, its start button, the countdown; the game runs.</summary>
+	public World Play(int day) => Start().Land(day).Run($"tap SCREEN_SKYLINE_{day}(Clone)/StartButton", "wait 4");
+
+	/// <summary>The stars the score screen shows once the game has ended.</summary>
+	public int Stars()
+	{
+		for (int i = 0; i < 1500 && Find("SCREEN_Score(Clone)") == null; i++) Engine.Step();
+		Run("wait 1.5");
+		return Get<ScoreScreen>("SCREEN_Score(Clone)").stars;
+	}
+
 	public string Output => output.ToString();
 	public GameObject Find(string path) => Engine.Find(path, true);
 	public T Get<T>(string path) where T : class => Find(path).GetComponent<T>();
