@@ -258,7 +258,7 @@ public class Games
 		b.bananaHit = Clip();
 		b.lianaSX = Body(Sprite("LianaSX", root, -1, 1.5f, 10, 0.2f, 3), true);
 		b.lianaDX = Body(Sprite("LianaDX", root, 1, 1.5f, 10, 0.2f, 3), true);
-		GameObject banana = Body(Item("Banana", root, 0, -1), true, true);
+		GameObject banana = Body(Item("Banana", root, 0, 0), true, true);
 		banana.layer = 9;
 		Trigger("LoseZoneSX", root, -7, -3, 2, 8, 10);
 		Trigger("LoseZoneDX", root, 7, -3, 2, 8, 10);
