@@ -401,7 +401,7 @@ public class Games
 	{
 		MG_5_3_MAIN main = Main<MG_5_3_MAIN>(15, 15, 1, 3, 5);
 		GameObject pizza = Sprite("Pizza", root, 0, 2, 11, 4, 4);
-		main.ingredients = Obj("Ingredients", root, 6, -3, 10);
+		main.ingredients = Obj("Ingredients", root, 0, -3, 10);
 		for (int i = 1; i <= 12; i++)
 		{
 			MG_5_3_Item item = Item("Item_" + i, main.ingredients, (i - 1) * 2, 0, 1.5f, 1.5f).AddComponent<MG_5_3_Item>();
