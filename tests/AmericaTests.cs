@@ -120,9 +120,7 @@ public class AmericaTests
 	{
 		using (var w = new World())
 		{
-			w.Play(5);
-			for (int i = 1; i <= 8; i++)
-				w.Run("press MG_1_5_GAME(Clone)/Piece_" + i, "move MG_1_5_GAME(Clone)/Position_" + i, "wait 0.1", "release", "wait 0.1");
+			w.Play(5).PlacePieces("MG_1_5_GAME(Clone)");
 			Assert.Equal(3, w.Stars());
 		}
 		using (var w = new World())

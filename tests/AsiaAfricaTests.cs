@@ -119,9 +119,7 @@ public class AsiaAfricaTests
 	{
 		using (var w = new World())
 		{
-			w.Play(12);
-			for (int i = 1; i <= 8; i++)
-				w.Run("press MG_4_4_GAME(Clone)/Piece_" + i, "move MG_4_4_GAME(Clone)/Position_" + i, "wait 0.1", "release", "wait 0.1");
+			w.Play(12).PlacePieces("MG_4_4_GAME(Clone)");
 			Assert.Equal(3, w.Stars());
 		}
 		using (var w = new World())

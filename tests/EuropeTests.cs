@@ -85,9 +85,7 @@ public class EuropeTests
 	{
 		using var w = new World();
 		Won(1, 4);
-		w.Play(5);
-		for (int i = 1; i <= 8; i++)
-			w.Run("press MG_1_5_GAME(Clone)/Piece_" + i, "move MG_1_5_GAME(Clone)/Position_" + i, "wait 0.1", "release", "wait 0.1");
+		w.Play(5).PlacePieces("MG_1_5_GAME(Clone)");
 		Assert.Equal(3, w.Stars());
 		w.Run("tap SCREEN_Score(Clone)/PrizeButton", "wait 0.5", "tap SCREEN_App(Clone)/QuitCheck", "wait 0.5");
 		Assert.True(w.Find("GLOW_America").renderer.enabled);

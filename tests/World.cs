@@ -82,6 +82,14 @@ public sealed class World : IDisposable
 	/// <summary>From the start: the day's skyline, its start button, the countdown; the game runs.</summary>
 	public World Play(int day) => Start().Land(day).Run($"tap SCREEN_SKYLINE_{day}(Clone)/StartButton", "wait 4");
 
+	/// <summary>Drags each of a puzzle's eight pieces onto its place.</summary>
+	public World PlacePieces(string game)
+	{
+		for (int i = 1; i <= 8; i++)
+			Run($"press {game}/Piece_{i}", $"move {game}/Position_{i}", "wait 0.1", "release", "wait 0.1");
+		return this;
+	}
+
 	/// <summary>The stars the score screen shows once the game has ended.</summary>
 	public int Stars()
 	{

@@ -128,6 +128,6 @@ namespace UnityEngine
 	{
 		internal static System.Random rng = new System.Random(1);
 		public static int Range(int min, int max) => max <= min ? min : rng.Next(min, max);
-		public static float Range(float min, float max) => min + (float)rng.NextDouble() * (max - min);
+		public static float Range(float min, float max) => min + rng.Next(int.MaxValue) / (float)(int.MaxValue - 1) * (max - min);
 	}
 }
