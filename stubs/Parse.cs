@@ -8,7 +8,6 @@ namespace Parse
 {
 	public class ParseObject
 	{
-		public static readonly List<ParseObject> saved = new List<ParseObject>();
 		readonly Dictionary<string, object> fields = new Dictionary<string, object>();
 		public string ClassName { get; }
 
@@ -22,7 +21,6 @@ namespace Parse
 
 		public Task SaveAsync()
 		{
-			saved.Add(this);
 			System.Console.WriteLine("parse: saved " + ClassName + string.Concat(fields.Select(f => " " + f.Key + "=" + f.Value)));
 			return Task.CompletedTask;
 		}

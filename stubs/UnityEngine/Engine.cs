@@ -209,7 +209,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>The nearest enabled collider under a screen point, seen through the main camera.</summary>
-		public static GameObject Raycast(Vector2 screen)
+		static GameObject Raycast(Vector2 screen)
 		{
 			Camera cam = Camera.main;
 			if (!cam) return null;

@@ -124,7 +124,6 @@ namespace UnityEngine
 			components.Add(c);
 		}
 
-		public bool activeSelf => activeSelf_;
 		public bool activeInHierarchy => activeSelf_ && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
 		public void SetActive(bool value)
@@ -211,7 +210,7 @@ namespace UnityEngine
 		}
 	}
 
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		Vector3 local, scale = Vector3.one, euler;
 		Transform _parent;
@@ -269,8 +268,5 @@ namespace UnityEngine
 			p?.children.Add(this);
 		}
 
-		public int childCount => children.Count;
-		public Transform GetChild(int i) => children[i];
-		public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();
 	}
 }

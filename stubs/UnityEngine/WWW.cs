@@ -10,7 +10,6 @@ namespace UnityEngine
 		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(5) };
 		byte[] bytes;
 		public string error { get; }
-		public string url { get; }
 
 		public WWW(string url)
 		{
@@ -20,7 +19,6 @@ namespace UnityEngine
 				var u = new Uri(url);
 				url = server.TrimEnd('/') + u.PathAndQuery;
 			}
-			this.url = url;
 			try
 			{
 				using HttpResponseMessage r = client.GetAsync(url).GetAwaiter().GetResult();
