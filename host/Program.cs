@@ -47,6 +47,12 @@ public static class Session
 		int space = line.IndexOf(' ');
 		string command = space < 0 ? line : line.Substring(0, space);
 		string arg = space < 0 ? "" : line.Substring(space + 1).Trim();
+		try { Do(command, arg, line); }
+		catch (Exception e) when (e is FormatException || e is ArgumentException) { Console.WriteLine("bad command: " + line); }
+	}
+
+	static void Do(string command, string arg, string line)
+	{
 		switch (command)
 		{
 			case "wait": Frames(Number(arg)); break;
