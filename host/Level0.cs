@@ -155,6 +155,7 @@ public static class Level0
 	static GameObject NoConnectionPrefab()
 	{
 		GameObject screen = Sprite("SCREEN_NoConnection", null, 0, 0, 0, 17.8f, 10);
+		screen.AddComponent<Collider>(); // a modal: its backdrop takes every touch that falls on it
 		Button("ButtonRefresh", screen, 0, -0.2f, -0.5f, 0.2f, 0.1f).AddComponent<ButtonRefresh>();
 		return screen;
 	}

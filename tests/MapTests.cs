@@ -54,11 +54,15 @@ public class MapTests
 	[InlineData("no server")]
 	[InlineData("{ not json")]
 	[InlineData("{\"status\": \"KO\", \"message\": \"closed\"}")]
-	public void Catalogue_failure_shows_the_no_connection_screen(string answer)
+	public void Catalogue_failure_shows_a_no_connection_screen_that_blocks_the_map(string answer)
 	{
 		using var w = answer == "no server" ? new World(null) : new World(_ => answer);
 		w.Start("wait 1");
 		Assert.True(w.Active("SCREEN_NoConnection(Clone)"));
+		// A modal: the balloon under it can't be dragged, and the skyline's skip corner is dead.
+		w.Land(2).Run("tap 1190 630", "wait 1", "tap 1190 630", "wait 1");
+		Assert.Null(w.Find("SCREEN_SKYLINE_2(Clone)"));
+		Assert.Null(w.Find("SCREEN_App(Clone)"));
 	}
 
 	[Fact]
