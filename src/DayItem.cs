@@ -43,6 +43,7 @@ public class DayItem : MonoBehaviour
 		baglioreB.SetActive(false);
 
 		GM = GameObject.Find("MAIN_GROUP").GetComponent<GameManager>();
+		mainCamera = GameObject.Find("Main Camera");
 
 		// Aspetto che il GM abbia scaricato le iamgini del calendario per poi procedere
 		InvokeRepeating("StartSequence", 0.1f, 0.5f);
@@ -177,8 +178,8 @@ public class DayItem : MonoBehaviour
 	
 	public void SelectDay()
 	{
-		// mainCamera is found in StartSequence, so the too-early screen needs StartSequence to
-		// have passed its canStart check.
+		// Until StartSequence has passed its canStart check, isRightDay is false and the day opens
+		// the too-early screen.
 		if(!isRightDay)
 		{
 			GameObject tooEarlyScreen = (GameObject)Instantiate(TooEarlyScreen);

@@ -145,7 +145,7 @@ public class GameManager : MonoBehaviour
 		
 		country = ISOLanguage();
 		
-		string address		= "http://cloud.games.example/product/WT2014/endpoint.php?country=" + country + "&os=" + os + "&version=" + jsonVersion;
+		string address		= "https://cloud.games.example/product/WT2014/endpoint.php?country=" + country + "&os=" + os + "&version=" + jsonVersion;
 		
 		WWW connection		= new WWW(address);
 		
@@ -226,7 +226,7 @@ public class GameManager : MonoBehaviour
 			if(enabledJSON == "ok" || FORCE_STANDARD)
 			{
 				fullMode = true;
-				for(int i = 0; i < totalApps; i++)
+				for(int i = 0; i < totalApps && i < dataArray.Count; i++)
 				{
 					Hashtable item = (Hashtable)dataArray[i];
 
@@ -298,7 +298,7 @@ public class GameManager : MonoBehaviour
 			string packageName = package_name[i];
 			string appName = app_name[i];
 			
-			if(ExistCondition(packageName)) 
+			if(packageName != null && ExistCondition(packageName)) 
 			{
 				if(PlayerPrefs.GetInt("Check_App_" + i) == 1)
 				{

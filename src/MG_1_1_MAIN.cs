@@ -10,9 +10,9 @@ public class MG_1_1_MAIN : MonoBehaviour {
 	public float bgm_vol;
 	
 	public float playTime = 10;
-	public float SCORE_LOW = 2.5f;
+	public float SCORE_LOW = 1.3f;
 	public float SCORE_MID = 1.9f;
-	public float SCORE_HIGH = 1.3f;
+	public float SCORE_HIGH = 2.5f;
 	
 	GameManager GM;
 	float startTimer;
@@ -24,7 +24,7 @@ public class MG_1_1_MAIN : MonoBehaviour {
 	void Start()
 	{
 		nowTimer = playTime;
-		name.Replace("(Clone)", string.Empty);
+		name = name.Replace("(Clone)", string.Empty);
 		GM = GameObject.Find("MAIN_GROUP").GetComponent<GameManager>();
 	}
 
@@ -66,7 +66,7 @@ public class MG_1_1_MAIN : MonoBehaviour {
 		gameRunning = false;
 
 		// Checks run from loosest to strictest and each overwrites the last. With the defaults,
-		// 2.0 seconds left gives 2 stars and 1.5 gives 3; anything from 1.3 up ends at 3.
+		// 2.0 seconds left gives 2 stars and 1.5 gives 1.
 		if(nowTimer > SCORE_LOW)
 		{ stars = 1; }
 		if(nowTimer >= SCORE_MID)

@@ -25,7 +25,7 @@ public class MG_1_2_MAIN : MonoBehaviour {
 	void Start()
 	{
 		nowTimer = playTime;
-		name.Replace("(Clone)", string.Empty);
+		name = name.Replace("(Clone)", string.Empty);
 		GM = GameObject.Find("MAIN_GROUP").GetComponent<GameManager>();
 	}
 

@@ -14,9 +14,9 @@ public class MG_1_3_MAIN : MonoBehaviour {
 
 	public float playTime = 5;
 	public float totalSteps = 70;
-	public float SCORE_LOW = 2.5f;
+	public float SCORE_LOW = 1.3f;
 	public float SCORE_MID = 1.9f;
-	public float SCORE_HIGH = 1.3f;
+	public float SCORE_HIGH = 2.5f;
 
 	GameManager GM;
 	GameObject result;
@@ -28,7 +28,7 @@ public class MG_1_3_MAIN : MonoBehaviour {
 	void Start()
 	{
 		nowTimer = playTime;
-		name.Replace("(Clone)", string.Empty);
+		name = name.Replace("(Clone)", string.Empty);
 		GM = GameObject.Find("MAIN_GROUP").GetComponent<GameManager>();
 
 		float stepX = stepGroup.transform.position.x;
@@ -84,7 +84,7 @@ public class MG_1_3_MAIN : MonoBehaviour {
 	{
 		gameRunning = false;
 
-		// Same overwriting order as game one: with defaults, any finish with at least 1.3 seconds
+		// Same overwriting order as game one: with defaults, a finish with at least 2.5 seconds
 		// left gets 3 stars.
 		if(nowTimer > SCORE_LOW)
 		{ stars = 1; }

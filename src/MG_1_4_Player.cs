@@ -64,8 +64,8 @@ public class MG_1_4_Player : MonoBehaviour {
 		// WHEN THE BUNNY IS CLICKED, SET CAN MOVE
 		canMove = true;
 		// CALCULATE THE DIFFERECE FROM THE CENTER
-		Touch t = Input.GetTouch(0);
-		Vector3 p = Camera.main.ScreenToWorldPoint(new Vector3(t.position.x, t.position.y, 0));
+		Vector3 t = Input.touchCount > 0 ? (Vector3)Input.GetTouch(0).position : Input.mousePosition;
+		Vector3 p = Camera.main.ScreenToWorldPoint(new Vector3(t.x, t.y, 0));
 		// Keeps the grab offset so the bunny does not jump its center under the finger; for
 		// example grabbing 0.5 left of center keeps that gap.
 		diff = (transform.position.x-p.x);
@@ -149,7 +149,7 @@ public class MG_1_4_Player : MonoBehaviour {
 	void OnCollisionEnter (Collision coll) {
 		// IF THE BUNNY COLLIDES WITH ANY COLLIDER IN LAYER 9, PLAY COLLISION SOUND
 		// AND IS DEAD, SO DESTROY SOME COMPONENTS
-		if(coll.gameObject.layer == 9) {
+		if(coll.gameObject.layer == 9 && main.gameRunning) {
 			audio.Stop();
 			audio.clip = statueCollision;
 			audio.volume = 1;

@@ -47,8 +47,8 @@ public class MG_1_5_Item : MonoBehaviour {
 		// WHEN THE PIECE IS CLICKED, SET CAN MOVE
 		canMove = true;
 		// CALCULATE THE DIFFERECE FROM THE CENTER
-		Touch t = Input.GetTouch(0);
-		Vector3 p = Camera.main.ScreenToWorldPoint(new Vector3(t.position.x, t.position.y, 0));
+		Vector3 t = Input.touchCount > 0 ? (Vector3)Input.GetTouch(0).position : Input.mousePosition;
+		Vector3 p = Camera.main.ScreenToWorldPoint(new Vector3(t.x, t.y, 0));
 		// Grab offsets on both axes keep the piece from jumping to center under the finger.
 		diffX = (transform.position.x-p.x);
 		diffY = (transform.position.y-p.y);

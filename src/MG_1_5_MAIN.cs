@@ -8,10 +8,10 @@ public class MG_1_5_MAIN : MonoBehaviour {
 	
 	public int gameID;
 	/// <summary>
-	/// Stars compare time left, so a higher threshold is stricter. With the defaults, 2.5 s or more
-	/// left gives 1 star and 1.3 s or more gives 3, so the thresholds may need adjusting together.
+	/// Stars compare time left, so a higher threshold is stricter. With the defaults, 1.3 s or more
+	/// left gives 1 star and 2.5 s or more gives 3, so the thresholds may need adjusting together.
 	/// </summary>
-	public float playTime = 5, SCORE_LOW = 2.5f, SCORE_MID = 1.9f, SCORE_HIGH = 1.3f;
+	public float playTime = 5, SCORE_LOW = 1.3f, SCORE_MID = 1.9f, SCORE_HIGH = 2.5f;
 	private float startTimer, nowTimer;
 	public TextMesh timer;
 	public int pieces = 8;
@@ -34,7 +34,7 @@ public class MG_1_5_MAIN : MonoBehaviour {
 	
 	void Start () {
 		nowTimer = playTime; 
-		name.Replace("(Clone)",string.Empty);
+		name = name.Replace("(Clone)",string.Empty);
 		GM = GameObject.Find("MAIN_GROUP").GetComponent<GameManager>();
 	}
 	

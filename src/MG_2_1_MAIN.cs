@@ -28,7 +28,7 @@ public class MG_2_1_MAIN : MonoBehaviour {
 	public GameObject youWin, youLose;
 	
 	void Start () {
-		name.Replace("(Clone)",string.Empty);
+		name = name.Replace("(Clone)",string.Empty);
 		GM = GameObject.Find("MAIN_GROUP").GetComponent<GameManager>();
 	}
 	

@@ -33,7 +33,7 @@ public float animals;
 
 void Start () {
 		nowTimer = playTime; 
-		name.Replace("(Clone)",string.Empty);
+		name = name.Replace("(Clone)",string.Empty);
 		GM = GameObject.Find("MAIN_GROUP").GetComponent<GameManager>();
 }
 	
@@ -71,6 +71,8 @@ void Update () {
 	/// stars.
 	/// </summary>
 	public void SaveTimer () {
+		// A tap after the time-up screen changes nothing.
+		if(result) return;
 
 		gameRunning = false;
 		

@@ -109,7 +109,7 @@ public class MG_3_1_Boomerang : MonoBehaviour {
 				oldPoint = touchPoint;
 			}
 			
-			// Reads the mouse position as in the mouse branch. This branch never sets launched.
+			// Reads the mouse position as in the mouse branch.
 			currentPoint = (Vector2)Input.mousePosition;
 			Vector2 tempDelta = new Vector2(currentPoint.x - oldPoint.x, (currentPoint.y - oldPoint.y)/3);
 			totalDistance += tempDelta.magnitude;
@@ -125,6 +125,8 @@ public class MG_3_1_Boomerang : MonoBehaviour {
 				maximumDelta = Mathf.Clamp(maximumDelta, 30, 40);
 				rigidbody.AddForce(swipeDelta.normalized * (maximumDelta * 20));
 				finalDelta = swipeDelta.normalized * (maximumDelta * 20);
+				
+				launched = true;
 				
 				PlayShot();
 				

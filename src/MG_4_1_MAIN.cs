@@ -32,8 +32,7 @@ public class MG_4_1_MAIN : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		nowTimer = playTime;
-		// The result of Replace is discarded, so the object's name stays as it was.
-		name.Replace("(Clone)", string.Empty); // Utile con oggetti riusabili 
+		name = name.Replace("(Clone)", string.Empty); // Utile con oggetti riusabili 
 		
 		GM = GameObject.Find("MAIN_GROUP").GetComponent<GameManager>();
 	}

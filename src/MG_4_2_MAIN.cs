@@ -58,7 +58,7 @@ public class MG_4_2_MAIN : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		nowTimer = playTime;
-		name.Replace("(Clone)", string.Empty); // Utile con oggetti riusabili 
+		name = name.Replace("(Clone)", string.Empty); // Utile con oggetti riusabili 
 
 		GM = GameObject.Find("MAIN_GROUP").GetComponent<GameManager>();
 	}

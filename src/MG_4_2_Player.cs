@@ -54,9 +54,8 @@ public class MG_4_2_Player : MonoBehaviour {
 	
 	void OnMouseDown() {
 		canMove = true;
-		// GetTouch(0) requires an active touch, so a mouse-only click here throws.
-		Touch t = Input.GetTouch(0);
-		Vector3 touchPos = Camera.main.ScreenToWorldPoint(new Vector3(t.position.x, t.position.y, 0));
+		Vector3 t = Input.touchCount > 0 ? (Vector3)Input.GetTouch(0).position : Input.mousePosition;
+		Vector3 touchPos = Camera.main.ScreenToWorldPoint(new Vector3(t.x, t.y, 0));
 			
 		diff = (transform.position.x - touchPos.x);
 	}
@@ -106,7 +105,7 @@ public class MG_4_2_Player : MonoBehaviour {
 	
 	void OnTriggerEnter (Collider coll) {
 		// Layer 9 marks poles. Removing the collider stops further triggers, so Lose runs once.
-		if(coll.gameObject.layer == 9) {
+		if(coll.gameObject.layer == 9 && main.gameRunning) {
 			canMove = false;
 			goDown = true;
 			Destroy (collider);

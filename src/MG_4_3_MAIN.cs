@@ -36,7 +36,7 @@ public class MG_4_3_MAIN : MonoBehaviour {
 	void Start () {
         audio.PlayOneShot(swordOut);
 		nowTimer = playTime;
-		name.Replace("(Clone)", string.Empty); // Utile con oggetti riusabili 
+		name = name.Replace("(Clone)", string.Empty); // Utile con oggetti riusabili 
 	}
 
     // void = non ritornano nulla ALL'ESTERNO

@@ -12,11 +12,11 @@ public class MG_4_4_MAIN : MonoBehaviour {
 	
 	/// <summary>
 	/// The game ends when the clock reaches zero, and nowTimer is time remaining. With playTime 5,
-	/// placing all pieces with 2.6 s left gives 3 stars, and 1.5 s gives 2.
+	/// placing all pieces with 2.6 s left gives 3 stars, and 2 s gives 2.
 	/// </summary>
-	public float SCORE_LOW = 2.5f;
+	public float SCORE_LOW = 1.3f;
 	public float SCORE_MID = 1.9f;
-	public float SCORE_HIGH = 1.3f;
+	public float SCORE_HIGH = 2.5f;
 	
 	public TextMesh timer;
 	public GameObject timeIsUp;
@@ -36,8 +36,7 @@ public class MG_4_4_MAIN : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		nowTimer = playTime;
-		// string.Replace returns a new string, so this line leaves name unchanged.
-		name.Replace("(Clone)", string.Empty);
+		name = name.Replace("(Clone)", string.Empty);
 		GM = GameObject.Find("MAIN_GROUP").GetComponent<GameManager>();
 	}
 	

@@ -39,8 +39,8 @@ public class MG_5_1_Item : MonoBehaviour {
 	{
 		if(!main.gameRunning) return;
 		// A tap reschedules the next spawn sooner, at 0.3 s, but only while more than 3 s remain.
-		main.CancelInvoke("SpawnItem");
 		if(main.nowTimer > 3f){
+			main.CancelInvoke("SpawnItem");
 			main.Invoke("SpawnItem", 0.3f);
 		}
 		audio.Play();

@@ -36,7 +36,7 @@ public class MG_5_1_MAIN : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		nowTimer = playTime;
-		name.Replace("(Clone)", string.Empty);
+		name = name.Replace("(Clone)", string.Empty);
 		GM = GameObject.Find("MAIN_GROUP").GetComponent<GameManager>();
 	}
 	

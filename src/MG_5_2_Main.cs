@@ -36,7 +36,7 @@ public class MG_5_2_MAIN : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		nowTimer = playTime;
-		name.Replace("(Clone)", string.Empty);
+		name = name.Replace("(Clone)", string.Empty);
 		GM = GameObject.Find("MAIN_GROUP").GetComponent<GameManager>();
 		teacupPos = teacup.transform.localPosition;
 	}
@@ -104,6 +104,8 @@ public class MG_5_2_MAIN : MonoBehaviour {
 	
 	public void SaveTimer ()
 	{
+		// A tap after the game has ended changes nothing.
+		if(result) return;
 		audio.PlayOneShot(pourTea);
 		
 		gameRunning = false;

@@ -30,7 +30,7 @@ public class MG_5_3_MAIN : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		name.Replace("(Clone)", string.Empty);
+		name = name.Replace("(Clone)", string.Empty);
 		GM = GameObject.Find("MAIN_GROUP").GetComponent<GameManager>();
 	}
 	

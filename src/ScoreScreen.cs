@@ -2,7 +2,8 @@
  * Shows a finished mini-game's result: Start picks the full or demo layout, saves a new best,
  * refreshes the calendar's day cell, then schedules the stars, the rating text and the map music.
  * Buttons on this screen reach CloseScreen, SelectRestart or SelectPrize through SendMessage. Each
- * of these destroys the screen, and OnDestroy then makes sure the map music is playing.
+ * of these destroys the screen, and OnDestroy then makes sure the map music is playing, unless
+ * the game restarts.
  */
 using UnityEngine;
 
@@ -106,6 +107,7 @@ public class ScoreScreen : MonoBehaviour {
 	
 	private void SelectRestart(){
 		
+		restart = true;
 		// Hands audio from the map back to the game's ambient loop, at the level SkylineScreen
 		// stored in GameAmbient_SAVE.
 		GM.MapMusic_VOL = 0f;
@@ -187,7 +189,7 @@ public class ScoreScreen : MonoBehaviour {
 	}
 
 	void OnDestroy(){
-		if(!GM.MapMusic.isPlaying){
+		if(!restart && !GM.MapMusic.isPlaying){
 			StartMusic ();
 		}
 	}

@@ -10,12 +10,12 @@ public class AmericaTests
 	{
 		using var w = new World();
 		w.Start().Land(3).Run("tap SCREEN_SKYLINE_3(Clone)/StartButton", "wait 1");
-		Assert.True(w.Active("MG_1_3_GAME(Clone)/GetReady"));
+		Assert.True(w.Active("MG_1_3_GAME/GetReady"));
 		Assert.False(w.Active("MAIN_GROUP/Calendar"));
-		Assert.False(w.Get<MG_1_3_MAIN>("MG_1_3_GAME(Clone)").gameRunning);
+		Assert.False(w.Get<MG_1_3_MAIN>("MG_1_3_GAME").gameRunning);
 		w.Run("wait 3");
-		Assert.Null(w.Find("MG_1_3_GAME(Clone)/GetReady"));
-		Assert.True(w.Get<MG_1_3_MAIN>("MG_1_3_GAME(Clone)").gameRunning);
+		Assert.Null(w.Find("MG_1_3_GAME/GetReady"));
+		Assert.True(w.Get<MG_1_3_MAIN>("MG_1_3_GAME").gameRunning);
 		Assert.Equal(3, w.GM.currentGameID);
 	}
 
@@ -23,8 +23,8 @@ public class AmericaTests
 	public void Skip_button_leaves_the_game_for_the_map()
 	{
 		using var w = new World();
-		w.Play(1).Run("tap MG_1_1_GAME(Clone)/_CLOCK/Skip", "wait 0.5");
-		Assert.Null(w.Find("MG_1_1_GAME(Clone)"));
+		w.Play(1).Run("tap MG_1_1_GAME/_CLOCK/Skip", "wait 0.5");
+		Assert.Null(w.Find("MG_1_1_GAME"));
 		Assert.True(w.Active("MAIN_GROUP/Calendar/Mongolfiera"));
 		Assert.True(w.Active("SCREEN_App(Clone)"));
 	}
@@ -34,7 +34,7 @@ public class AmericaTests
 	{
 		using (var w = new World())
 		{
-			w.Play(1).Run("press MG_1_1_GAME(Clone)/MG_1_1_ControlsAlign/GoRight", "wait 1", "release");
+			w.Play(1).Run("press MG_1_1_GAME/MG_1_1_ControlsAlign/GoRight", "wait 1", "release");
 			Assert.Equal(3, w.Stars());
 		}
 		using (var w = new World())
@@ -49,7 +49,7 @@ public class AmericaTests
 	{
 		using (var w = new World())
 		{
-			GameObject surfer = w.Play(2).Find("MG_1_2_GAME(Clone)/Surfer");
+			GameObject surfer = w.Play(2).Find("MG_1_2_GAME/Surfer");
 			for (int i = 0; i < 600 && surfer; i++)
 			{
 				float z = surfer.transform.localEulerAngles.z;
@@ -90,8 +90,8 @@ public class AmericaTests
 	{
 		using var w = new World();
 		w.Play(3).Run("tap 640 360", "wait 0.06", "tap 640 360");
-		var player = w.Get<MG_1_3_Player>("MG_1_3_GAME(Clone)/Player");
-		Texture sprite() => w.Find("MG_1_3_GAME(Clone)/Player/Sprite").renderer.material.mainTexture;
+		var player = w.Get<MG_1_3_Player>("MG_1_3_GAME/Player");
+		Texture sprite() => w.Find("MG_1_3_GAME/Player/Sprite").renderer.material.mainTexture;
 		Assert.Same(player.stepOne, sprite());
 		w.Run("wait 0.04");
 		Assert.Same(player.stepOne, sprite());
@@ -120,7 +120,7 @@ public class AmericaTests
 	{
 		using (var w = new World())
 		{
-			w.Play(5).PlacePieces("MG_1_5_GAME(Clone)");
+			w.Play(5).PlacePieces("MG_1_5_GAME");
 			Assert.Equal(3, w.Stars());
 		}
 		using (var w = new World())
@@ -134,10 +134,10 @@ public class AmericaTests
 	public void MG_1_5_a_piece_dragged_out_of_its_place_counts_no_more()
 	{
 		using var w = new World();
-		var main = w.Play(5).Get<MG_1_5_MAIN>("MG_1_5_GAME(Clone)");
-		w.Run("press MG_1_5_GAME(Clone)/Piece_1", "move MG_1_5_GAME(Clone)/Position_1", "wait 0.1");
+		var main = w.Play(5).Get<MG_1_5_MAIN>("MG_1_5_GAME");
+		w.Run("press MG_1_5_GAME/Piece_1", "move MG_1_5_GAME/Position_1", "wait 0.1");
 		Assert.Equal(1, main.placedPieces);
-		w.Run("move MG_1_5_GAME(Clone)/Position_2", "wait 0.1", "release");
+		w.Run("move MG_1_5_GAME/Position_2", "wait 0.1", "release");
 		Assert.Equal(0, main.placedPieces);
 	}
 
@@ -146,14 +146,17 @@ public class AmericaTests
 	{
 		using var w = new World();
 		PlayerPrefs.SetInt("3_SCORE", 1);
-		w.Play(3);
+		// The whole intro plays: its whoosh stops the map music.
+		w.Start().Land(3).Run("wait 5", "tap SCREEN_SKYLINE_3(Clone)/StartButton", "wait 4");
 		for (int i = 0; i < 70; i++) w.Run("tap 640 360");
 		Assert.Equal(3, w.Stars());
 		Assert.Equal(3, PlayerPrefs.GetInt("3_SCORE"));
 		Assert.True(w.Active("DayItem_3/Medal_3"));
 		Assert.True(w.Find("SCREEN_Score(Clone)/Star_3").renderer.enabled);
 		Assert.Equal("PERFECT!", w.Get<TextMesh>("SCREEN_Score(Clone)/Rating").text);
-		w.Run("tap SCREEN_Score(Clone)/RestartButton", "wait 0.5", "wait 11");
+		w.Run("tap SCREEN_Score(Clone)/RestartButton", "wait 0.5");
+		Assert.False(w.GM.MapMusic.isPlaying);
+		w.Run("wait 11");
 		Assert.Equal(0, w.Stars());
 		Assert.Equal(3, PlayerPrefs.GetInt("3_SCORE"));
 		Assert.Equal("BAD...", w.Get<TextMesh>("SCREEN_Score(Clone)/Rating").text);

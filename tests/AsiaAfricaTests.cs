@@ -16,7 +16,7 @@ public class AsiaAfricaTests
 			w.Run("wait 2");
 			Assert.False(w.Find("Reward(Clone)").renderer.enabled);
 			w.Run("wait 6");
-			var tombs = w.Get<MG_2_1_MAIN>("MG_2_1_GAME(Clone)").cups.Select(c => c.GetComponent<MG_2_1_Item>()).ToList();
+			var tombs = w.Get<MG_2_1_MAIN>("MG_2_1_GAME").cups.Select(c => c.GetComponent<MG_2_1_Item>()).ToList();
 			Assert.NotEqual(new[] { -4f, 0f, 4f }, tombs.Select(t => (float)System.Math.Round(t.transform.position.x)));
 			MG_2_1_Item pick = tombs.First(t => t.isWinner == pickWinner);
 			w.Run("tap " + Engine.PathOf(pick.gameObject));
@@ -30,15 +30,16 @@ public class AsiaAfricaTests
 		using (var w = new World())
 		{
 			w.Play(7);
-			for (int i = 1; i <= 11; i++) w.Run("tap MG_2_2_GAME(Clone)/Animal_" + i);
+			for (int i = 1; i <= 11; i++) w.Run("tap MG_2_2_GAME/Animal_" + i);
 			Assert.Equal(3, w.Stars());
 		}
 		using (var w = new World())
 		{
 			w.Play(7);
-			for (int i = 1; i <= 10; i++) w.Run("tap MG_2_2_GAME(Clone)/Animal_" + i);
-			w.Run("wait 16");
+			for (int i = 1; i <= 10; i++) w.Run("tap MG_2_2_GAME/Animal_" + i);
+			w.Run("wait 16", "tap MG_2_2_GAME/Animal_11");
 			Assert.Equal(0, w.Stars());
+			Assert.DoesNotContain("STARS", w.Output);
 		}
 	}
 
@@ -77,7 +78,7 @@ public class AsiaAfricaTests
 	{
 		using (var w = new World())
 		{
-			w.Play(10).Run("press MG_4_2_GAME(Clone)/Skier", "move 1100 200", "wait 16", "release");
+			w.Play(10).Run("press MG_4_2_GAME/Skier", "move 1100 200", "wait 16", "release");
 			Assert.Equal(3, w.Stars());
 		}
 		using (var w = new World())
@@ -92,7 +93,7 @@ public class AsiaAfricaTests
 	{
 		using (var w = new World())
 		{
-			var main = w.Play(11).Get<MG_4_3_MAIN>("MG_4_3_GAME(Clone)");
+			var main = w.Play(11).Get<MG_4_3_MAIN>("MG_4_3_GAME");
 			w.Run("press 640 360");
 			while (main.gameRunning)
 			{
@@ -107,7 +108,7 @@ public class AsiaAfricaTests
 		}
 		using (var w = new World())
 		{
-			var main = w.Play(11).Get<MG_4_3_MAIN>("MG_4_3_GAME(Clone)");
+			var main = w.Play(11).Get<MG_4_3_MAIN>("MG_4_3_GAME");
 			w.Run("press 640 360", "wait 16");
 			Assert.Equal(0, main.score);
 			Assert.Equal(0, w.Stars());
@@ -119,7 +120,7 @@ public class AsiaAfricaTests
 	{
 		using (var w = new World())
 		{
-			w.Play(12).PlacePieces("MG_4_4_GAME(Clone)");
+			w.Play(12).PlacePieces("MG_4_4_GAME");
 			Assert.Equal(3, w.Stars());
 		}
 		using (var w = new World())

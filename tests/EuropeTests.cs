@@ -18,7 +18,7 @@ public class EuropeTests
 	{
 		using (var w = new World())
 		{
-			var main = w.Play(13).Get<MG_5_1_MAIN>("MG_5_1_GAME(Clone)");
+			var main = w.Play(13).Get<MG_5_1_MAIN>("MG_5_1_GAME");
 			while (main.gameRunning)
 			{
 				MG_5_1_Item fish = Visible(false);
@@ -31,13 +31,23 @@ public class EuropeTests
 		}
 		using (var w = new World())
 		{
-			var main = w.Play(13).Get<MG_5_1_MAIN>("MG_5_1_GAME(Clone)");
+			var main = w.Play(13).Get<MG_5_1_MAIN>("MG_5_1_GAME");
 			MG_5_1_Item orca;
 			while ((orca = Visible(true)) == null) w.Run("wait 0.1");
 			Vector2 at = Engine.ScreenPoint(orca.gameObject);
 			w.Run($"tap {at.x} {at.y}");
 			Assert.False(main.gameRunning);
 			Assert.Equal(0, w.Stars());
+		}
+		using (var w = new World())
+		{
+			// A fish tapped in the last three seconds leaves the spawns going.
+			var main = w.Play(13).Get<MG_5_1_MAIN>("MG_5_1_GAME");
+			MG_5_1_Item fish;
+			while (main.nowTimer > 2.5f || (fish = Visible(false)) == null) w.Run("wait 0.1");
+			Vector2 at = Engine.ScreenPoint(fish.gameObject);
+			w.Run($"tap {at.x} {at.y}");
+			Assert.True(main.IsInvoking("SpawnItem"));
 		}
 	}
 
@@ -46,13 +56,14 @@ public class EuropeTests
 	{
 		using (var w = new World())
 		{
-			w.Play(14).Run("wait 4.2", "tap MG_5_2_GAME(Clone)/Teacup");
+			w.Play(14).Run("wait 4.2", "tap MG_5_2_GAME/Teacup", "tap MG_5_2_GAME/Teacup");
 			Assert.True(Time.time < 15, "the clock started late: " + Time.time);
+			Assert.Single(Engine.SceneObjects, g => g.GetComponent<EndMiniGame>() != null);
 			Assert.Equal(3, w.Stars());
 		}
 		using (var w = new World())
 		{
-			w.Play(14).Run("wait 1", "tap MG_5_2_GAME(Clone)/Teacup");
+			w.Play(14).Run("wait 1", "tap MG_5_2_GAME/Teacup");
 			Assert.True(w.Active("END_Lose(Clone)"));
 			Assert.Equal(0, w.Stars());
 		}
@@ -66,7 +77,7 @@ public class EuropeTests
 	[Fact]
 	public void MG_5_3_five_right_ingredients_win_a_wrong_one_costs_one_and_the_strip_can_run_out()
 	{
-		const string item = "tap MG_5_3_GAME(Clone)/Ingredients/Item_";
+		const string item = "tap MG_5_3_GAME/Ingredients/Item_";
 		using (var w = new World())
 		{
 			w.Play(15).Run(item + 1, item + 2, item + 4, item + 5, "wait 0.3", item + 7);
@@ -74,7 +85,7 @@ public class EuropeTests
 		}
 		using (var w = new World())
 		{
-			var main = w.Play(15).Run(item + 1, item + 2, item + 3).Get<MG_5_3_MAIN>("MG_5_3_GAME(Clone)");
+			var main = w.Play(15).Run(item + 1, item + 2, item + 3).Get<MG_5_3_MAIN>("MG_5_3_GAME");
 			Assert.Equal(1, main.okItems);
 			Assert.Equal(1, w.Stars());
 		}
@@ -85,7 +96,7 @@ public class EuropeTests
 	{
 		using var w = new World();
 		Won(1, 4);
-		w.Play(5).PlacePieces("MG_1_5_GAME(Clone)");
+		w.Play(5).PlacePieces("MG_1_5_GAME");
 		Assert.Equal(3, w.Stars());
 		w.Run("tap SCREEN_Score(Clone)/PrizeButton", "wait 0.5", "tap SCREEN_App(Clone)/QuitCheck", "wait 0.5");
 		Assert.True(w.Find("GLOW_America").renderer.enabled);
@@ -111,7 +122,7 @@ public class EuropeTests
 		Won(1, 14);
 		foreach (string c in new[] { "AMERICA", "AFRICA", "OCEANIA", "ASIA" }) PlayerPrefs.SetInt(c + "_COMPLETE", 1);
 		PlayerPrefs.SetInt("TUTORIAL_PINS", 1);
-		const string item = "tap MG_5_3_GAME(Clone)/Ingredients/Item_";
+		const string item = "tap MG_5_3_GAME/Ingredients/Item_";
 		w.Play(15).Run(item + 1, item + 2, item + 4, item + 5, "wait 0.3", item + 7);
 		Assert.Equal(3, w.Stars());
 		w.Run("tap SCREEN_Score(Clone)/PrizeButton", "wait 0.5", "tap SCREEN_App(Clone)/QuitCheck", "wait 6");
@@ -125,7 +136,7 @@ public class EuropeTests
 	public void Medal_hint_follows_the_first_game_once()
 	{
 		using var w = new World();
-		w.Play(1).Run("press MG_1_1_GAME(Clone)/MG_1_1_ControlsAlign/GoRight", "wait 1", "release");
+		w.Play(1).Run("press MG_1_1_GAME/MG_1_1_ControlsAlign/GoRight", "wait 1", "release");
 		Assert.Equal(3, w.Stars());
 		Assert.False(w.Active("Tutorials/TUT_WinMedals_Win"));
 		w.Run("tap SCREEN_Score(Clone)/PrizeButton", "wait 0.5", "tap SCREEN_App(Clone)/QuitCheck", "wait 0.5");

@@ -2,6 +2,7 @@
 // skyline, app screen, tutorials, buttons, installed partner apps, resume.
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -31,13 +32,25 @@ public class MapTests
 	[Fact]
 	public void Catalogue_enabled_gives_full_mode_with_device_id_on_store_links()
 	{
-		using var w = new World();
-		w.Start("wait 1");
-		Assert.True(w.GM.fullMode);
-		Assert.Equal("Partner App 1", w.GM.app_name[0]);
-		Assert.EndsWith("id=com.example.partner01&aid=device42", w.GM.url_store[0]);
-		Assert.EndsWith("id=com.example.partner04", w.GM.url_store[3]);
-		Assert.Equal("partner02://", PlayerPrefs.GetString("protocol_1"));
+		using (var w = new World())
+		{
+			w.Start("wait 1");
+			Assert.True(w.GM.fullMode);
+			Assert.Equal("Partner App 1", w.GM.app_name[0]);
+			Assert.EndsWith("id=com.example.partner01&aid=device42", w.GM.url_store[0]);
+			Assert.EndsWith("id=com.example.partner04", w.GM.url_store[3]);
+			Assert.Equal("partner02://", PlayerPrefs.GetString("protocol_1"));
+		}
+		// A catalogue of 20 apps fills 20 slots; the empty ones are not taken for installed apps.
+		using (var w = new World(text => string.Join("\n", text.Split('\n').Take(21)).TrimEnd(',') + "\n]}"))
+		{
+			Directory.CreateDirectory("data/data/com.example.partner01");
+			PlayerPrefs.SetInt("Check_App_31", 1);
+			w.Start("wait 1");
+			Assert.True(w.GM.canStart);
+			Assert.Equal("Partner App 20", w.GM.app_name[19]);
+			Assert.Equal(1, PlayerPrefs.GetInt("Check_App_31"));
+		}
 	}
 
 	[Fact]
