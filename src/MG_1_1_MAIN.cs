@@ -63,6 +63,8 @@ public class MG_1_1_MAIN : MonoBehaviour {
 
 	public void SaveTimer()
 	{
+		// Reaching the finish after the clock has stopped changes nothing.
+		if(!gameRunning) return;
 		gameRunning = false;
 
 		// Checks run from loosest to strictest and each overwrites the last. With the defaults,

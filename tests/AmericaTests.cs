@@ -39,8 +39,9 @@ public class AmericaTests
 		}
 		using (var w = new World())
 		{
-			w.Play(1).Run("wait 11");
+			w.Play(1).Run("wait 9.6", "press MG_1_1_GAME/MG_1_1_ControlsAlign/GoRight", "wait 1", "release");
 			Assert.Equal(0, w.Stars());
+			Assert.DoesNotContain("STARS", w.Output);
 		}
 	}
 
