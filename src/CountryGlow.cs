@@ -12,7 +12,7 @@ public class CountryGlow : MonoBehaviour
 		angle += 5;
 		// The angle grows 5 degrees per step and is converted to radians, so the alpha swings
 		// between 0.2 and 1.2.
-		float recalc = Mathf.Sin(angle * 0.017453292f);
-		renderer.material.color = new Color(1,1,1,(recalc/2) + 0.7f);
+		float pulse = Mathf.Sin(angle * Mathf.Deg2Rad);
+		renderer.material.color = new Color(1,1,1,(pulse/2) + 0.7f);
 	}
 }
