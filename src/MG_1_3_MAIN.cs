@@ -103,23 +103,22 @@ public class MG_1_3_MAIN : MonoBehaviour {
 
 	public string FormatTime(float time)
 	{
-		int i_TS1 = (int)Mathf.Floor(time);
-		int i_TS2 = i_TS1 % 60;
+		int intTime = (int)Mathf.Floor(time);
+		int secondsOfMinute = intTime % 60;
 		
-		float f_TS3 = time * 1000;
-		f_TS3 = Mathf.RoundToInt(f_TS3 % 1000);
+		float milliseconds = time * 1000;
+		milliseconds = Mathf.RoundToInt(milliseconds % 1000);
 		
-		string STR1 = string.Empty;
-		if(i_TS2 < 10) { STR1 = "0" + i_TS2; }
-		else { STR1 = string.Empty + i_TS2; }
+		string seconds = string.Empty;
+		if(secondsOfMinute < 10) { seconds = "0" + secondsOfMinute; }
+		else { seconds = string.Empty + secondsOfMinute; }
 		
-		string STR2 = string.Empty;
-		if(f_TS3 < 10) { STR2 = "00" + f_TS3; }
-		else if(f_TS3 < 100) { STR2 = "0" + f_TS3; }
-		else if(f_TS3 < 1000) { STR2 = string.Empty + f_TS3; }
-		else { STR2 = "000"; }
+		string millisec = string.Empty;
+		if(milliseconds < 10) { millisec = "00" + milliseconds; }
+		else if(milliseconds < 100) { millisec = "0" + milliseconds; }
+		else if(milliseconds < 1000) { millisec = string.Empty + milliseconds; }
+		else { millisec = "000"; }
 		
-		string STR3 = STR1 + " : " + STR2;
-		return STR3;
+		return seconds + " : " + millisec;
 	}
 }

@@ -108,8 +108,8 @@ public class MG_1_5_MAIN : MonoBehaviour {
 	/// </summary>
 	public string FormatTime(float time) {
 		//converting float to Int
-		int minutes = Mathf.FloorToInt (time);
-		int intSeconds = minutes % 60;
+		int intTime = Mathf.FloorToInt (time);
+		int intSeconds = intTime % 60;
 		float fraction = time * 1000;
 		fraction = Mathf.RoundToInt(fraction%1000);
 		
@@ -129,7 +129,6 @@ public class MG_1_5_MAIN : MonoBehaviour {
 		else
 			zeroFraction = "000";
 			
-		string newTime = zeroSeconds+" : "+zeroFraction;
-		return newTime;
+		return zeroSeconds+" : "+zeroFraction;
 	}
 }

@@ -100,8 +100,8 @@ void Update () {
 	
 	public string FormatTime(float time) {
 		//converting float to Int
-		int minutes = Mathf.FloorToInt (time);
-		int intSeconds = minutes % 60;
+		int intTime = Mathf.FloorToInt (time);
+		int intSeconds = intTime % 60;
 		float fraction = time * 1000;
 		fraction = Mathf.RoundToInt(fraction%1000);
 		
@@ -121,7 +121,6 @@ void Update () {
 		else
 			zeroFraction = "000";
 			
-		string newTime = zeroSeconds+" : "+zeroFraction;
-		return newTime;
+		return zeroSeconds+" : "+zeroFraction;
 	}
 }

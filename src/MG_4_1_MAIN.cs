@@ -105,25 +105,23 @@ public class MG_4_1_MAIN : MonoBehaviour {
 	}
 
 	public string FormatTime(float time) {
-		// Example: 7.25 gives d = 7 and i = 250, shown as "07 : 250".
+		// Example: 7.25 gives secondsOfMinute = 7 and milliseconds = 250, shown as "07 : 250".
 		int intTime = (int)Mathf.Floor(time);
-		int d = intTime % 60;
-		float i = time * 1000f;
+		int secondsOfMinute = intTime % 60;
+		float milliseconds = time * 1000f;
 		// Rounding can yield 1000 (e.g. 3.9996), which the last branch shows as "000".
-		i = Mathf.RoundToInt(i % 1000f);
+		milliseconds = Mathf.RoundToInt(milliseconds % 1000f);
 	    
 		string seconds = string.Empty;
-		if(d < 10) { seconds = "0" + d; }
-		else { seconds = string.Empty + d; }
+		if(secondsOfMinute < 10) { seconds = "0" + secondsOfMinute; }
+		else { seconds = string.Empty + secondsOfMinute; }
 	    
 		string millisec = string.Empty;
-		if(i < 10) { millisec = "00" + i; }
-		else if(i < 100) { millisec = "0" + i; }
-		else if(i < 1000) { millisec = string.Empty + i; }
+		if(milliseconds < 10) { millisec = "00" + milliseconds; }
+		else if(milliseconds < 100) { millisec = "0" + milliseconds; }
+		else if(milliseconds < 1000) { millisec = string.Empty + milliseconds; }
 		else { millisec = "000"; }
 	    
-		string output = seconds + " : " + millisec;
-	
-		return output;
+		return seconds + " : " + millisec;
 	}
 }

@@ -149,19 +149,19 @@ public class MG_5_2_MAIN : MonoBehaviour {
 	/// </summary>
 	public string FormatTime(float time)
 	{
-	    int minutes = (int) Mathf.Floor(time);
-	    int seconds = minutes % 60;
+	    int intTime = (int) Mathf.Floor(time);
+	    int seconds = intTime % 60;
 	    
 	    float fraction = time * 1000;
 	    fraction = Mathf.RoundToInt(fraction % 1000);
 	    
-	    string seconds_bstr = "";
+	    string secondsText = "";
 	    
 	    if (seconds < 10)
 	    {
-	        seconds_bstr = "0" + seconds;
+	        secondsText = "0" + seconds;
 	    }else{
-	        seconds_bstr = "" + seconds;
+	        secondsText = "" + seconds;
 	   	}
 	       
 	    string milliSeconds = "";
@@ -175,7 +175,6 @@ public class MG_5_2_MAIN : MonoBehaviour {
 	        milliSeconds = "000";
 	    }
 	
-	    string formattedTime = seconds_bstr + " : " + milliSeconds;
-	    return formattedTime;
+	    return secondsText + " : " + milliSeconds;
 	}
 }
