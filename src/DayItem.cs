@@ -66,8 +66,8 @@ public class DayItem : MonoBehaviour
 		
 		// The reveal date is taken in the current year. For example, June 12 in a non-leap year is
 		// day 163, and an invalid day or month makes the DateTime constructor throw.
-		DateTime tD = new DateTime(DateTime.Now.Year, revealMonth, revealDay);
-		int tDIndex = tD.DayOfYear;
+		DateTime revealDate = new DateTime(DateTime.Now.Year, revealMonth, revealDay);
+		int revealDayOfYear = revealDate.DayOfYear;
 	
 		// Outside full mode every day is playable, and its date sprite and app icon are hidden.
 		if(!GM.fullMode)
@@ -79,7 +79,7 @@ public class DayItem : MonoBehaviour
 		}
 		else
 		{
-			if(GM.dayNow >= tDIndex)
+			if(GM.dayNow >= revealDayOfYear)
 			{
 				isRightDay = true;
 				spriteDay.SetActive(false);
@@ -93,7 +93,7 @@ public class DayItem : MonoBehaviour
 				
 				// Only on the exact reveal day do the two flares show and spin, about 60 times a
 				// second.
-				if(GM.dayNow == tDIndex)
+				if(GM.dayNow == revealDayOfYear)
 				{
 					baglioreA.SetActive(true);
 					baglioreB.SetActive(true);

@@ -41,8 +41,8 @@ public class InfoButton : MonoBehaviour {
 		if (touchDelta > 5) return;
 		audio.Play();
 		if (GoogleAnalytics.instance) GoogleAnalytics.instance.LogScreen("Visualizzati i credits");
-		GameObject tmp = (GameObject)Instantiate(CreditsScreen);
-		tmp.transform.parent = Camera.main.transform;
-		tmp.transform.localPosition = new Vector3(0,0,5);
+		GameObject credits = (GameObject)Instantiate(CreditsScreen);
+		credits.transform.parent = Camera.main.transform;
+		credits.transform.localPosition = new Vector3(0,0,5);
 	}
 }

@@ -51,9 +51,9 @@ public class MG_1_2_MAIN : MonoBehaviour {
 		{
 			gameRunning = false;
 
-			MG_1_2_Player IX = surfer.GetComponent<MG_1_2_Player>();
-			IX.freeze = true;
-			IX.gameEnd = true;
+			MG_1_2_Player player = surfer.GetComponent<MG_1_2_Player>();
+			player.freeze = true;
+			player.gameEnd = true;
 
 			surfer.rigidbody.isKinematic = true;
 			finish = Instantiate(finish, transform.position + new Vector3(0, 0, 0.9f), Quaternion.identity) as GameObject;

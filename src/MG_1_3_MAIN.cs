@@ -37,16 +37,16 @@ public class MG_1_3_MAIN : MonoBehaviour {
 
 		// Each step is 2 units right and one step height up, with a small random x jitter; the
 		// finish lands where a step after the last would.
-		for(int PX = 0; PX < totalSteps; PX++)
+		for(int i = 0; i < totalSteps; i++)
 		{
-			GameObject STEP = Instantiate(spawnableStep, new Vector3(stepX + Random.Range(-0.3f, 0.3f), stepY, stepZ), Quaternion.identity) as GameObject;
+			GameObject step = Instantiate(spawnableStep, new Vector3(stepX + Random.Range(-0.3f, 0.3f), stepY, stepZ), Quaternion.identity) as GameObject;
 			stepX += 2.0f;
 			stepY += spawnableStep.transform.localScale.y;
-			STEP.transform.parent = stepGroup.transform;
+			step.transform.parent = stepGroup.transform;
 		}
 
-		GameObject STF = Instantiate(spawnableFinish, new Vector3(stepX, stepY, stepZ), Quaternion.identity) as GameObject;
-		STF.transform.parent = stepGroup.transform;
+		GameObject finishStep = Instantiate(spawnableFinish, new Vector3(stepX, stepY, stepZ), Quaternion.identity) as GameObject;
+		finishStep.transform.parent = stepGroup.transform;
 	}
 
 	void StartGame ()

@@ -13,9 +13,9 @@ public class MG_1_3_Player : MonoBehaviour {
 	public Texture2D stepStand;
 	public Texture2D stepFinish;
 	 
-	Vector3 VY;
-	Vector3 VY2;
-	Vector3 VY3;
+	Vector3 groupVelocity;
+	Vector3 backgroundVelocity;
+	Vector3 playerVelocity;
 
 	Vector3 startPosGroup;
 	Vector3 startPosBG;
@@ -92,13 +92,13 @@ public class MG_1_3_Player : MonoBehaviour {
 		// The steps scroll back by 24/25 of progress while the player moves up 1/25, together
 		// matching the full climb.
 		Vector3 toPosGroup = new Vector3((startPosGroup.x - (progressX - (progressX/25))), (startPosGroup.y - (progressY - (progressY/25))), startPosGroup.z);
-		stepGroup.transform.localPosition = Vector3.SmoothDamp(stepGroup.transform.localPosition, toPosGroup, ref VY, 0.025f);
+		stepGroup.transform.localPosition = Vector3.SmoothDamp(stepGroup.transform.localPosition, toPosGroup, ref groupVelocity, 0.025f);
 
 		Vector3 toPosBG = new Vector3(startPosBG.x, startPosBG.y - progressY/12, startPosBG.z);
-		background.transform.localPosition = Vector3.SmoothDamp(background.transform.localPosition, toPosBG, ref VY2, 0.025f);
+		background.transform.localPosition = Vector3.SmoothDamp(background.transform.localPosition, toPosBG, ref backgroundVelocity, 0.025f);
 
 		Vector3 toPosPlayer = new Vector3(startPosPlayer.x + progressX/25, startPosPlayer.y + progressY/25, startPosPlayer.z);
-		transform.localPosition = Vector3.SmoothDamp(transform.localPosition, toPosPlayer, ref VY3, 0.025f);
+		transform.localPosition = Vector3.SmoothDamp(transform.localPosition, toPosPlayer, ref playerVelocity, 0.025f);
 	}
 
 	void DoStep()

@@ -75,15 +75,15 @@ public class MG_2_1_MAIN : MonoBehaviour {
 		audio.pitch = Random.Range(0.9f, 1.1f);
 		audio.PlayOneShot(shuffleSFX);
 		
-		var a = new ArrayList();
+		var freePlaces = new ArrayList();
 		
 		foreach (Transform p in places) {
-			a.Add(p);
+			freePlaces.Add(p);
 		}
 		
 		foreach (Transform cup in cups) {
 			MG_2_1_Item iScript = cup.GetComponent<MG_2_1_Item>();
-			int rand = Random.Range(0, a.Count);
+			int rand = Random.Range(0, freePlaces.Count);
 			// The index compared is into the shrinking list, not the full one, so this only
 			// roughly avoids leaving a tomb in place. With one place left, stepping wraps back to
 			// index 0.
@@ -91,20 +91,20 @@ public class MG_2_1_MAIN : MonoBehaviour {
 				// SE LA POSIZIONE E' UGUALE ALLA PRESENTE PRENDI UNA DELLE DUE POSIZIONI ADIACENTI
 				if(Random.Range(0, 2) == 0) {
 					rand++;
-					if(rand >= a.Count) {
+					if(rand >= freePlaces.Count) {
 						rand = 0;
 					}
 				}
 				else {
 					rand--;
 					if(rand < 0) {
-						rand = a.Count-1;
+						rand = freePlaces.Count-1;
 					}
 				}
 			}
-			Transform newPlace = (Transform)(a[rand]);
+			Transform newPlace = (Transform)(freePlaces[rand]);
 			float newPlacePosX = newPlace.position.x;
-			a.RemoveAt(rand);
+			freePlaces.RemoveAt(rand);
 			
 			iScript.targetPosX = newPlacePosX;
 			// Stores the index in the shrunken list, which the next pass compares against.

@@ -92,12 +92,12 @@ public class MG_4_2_Player : MonoBehaviour {
 		skiVolume = Mathf.SmoothStep(skiVolume, Mathf.Abs(posXold - posXnew), 0.35f);
 		audio.volume = 0.05f + skiVolume;
 
-		float valuetoOPERATE = (posXold - posXnew) * 55;
+		float legTarget = (posXold - posXnew) * 55;
 		
-		sxV = Mathf.SmoothStep(sxV, valuetoOPERATE, 0.2f);
+		sxV = Mathf.SmoothStep(sxV, legTarget, 0.2f);
 		// dxV eases from sxV, not from itself, so the right leg trails the left by one smoothing
 		// pass.
-		dxV = Mathf.SmoothStep(sxV, valuetoOPERATE, 0.2f);
+		dxV = Mathf.SmoothStep(sxV, legTarget, 0.2f);
 		
 		sprite_leg_sx.transform.localEulerAngles = new Vector3(0, 0, sxV); 
 		sprite_leg_dx.transform.localEulerAngles = new Vector3(0, 0, dxV);

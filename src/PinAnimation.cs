@@ -137,9 +137,9 @@ public class PinAnimation : MonoBehaviour {
 		// the final screen opens.
 		if (counter >= 5) {
 			if (GoogleAnalytics.instance) GoogleAnalytics.instance.LogScreen("Arrivato alla schermata finale!");
-			GameObject tmp = (GameObject)Instantiate(finishScreen);
-			tmp.transform.parent = Camera.main.transform;
-			tmp.transform.localPosition = new Vector3(0,0,5);
+			GameObject screen = (GameObject)Instantiate(finishScreen);
+			screen.transform.parent = Camera.main.transform;
+			screen.transform.localPosition = new Vector3(0,0,5);
 		}
 		
 		// Only this component is removed; the pin stays visible where it landed.

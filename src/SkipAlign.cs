@@ -8,8 +8,8 @@ public class SkipAlign : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		Vector3 test = GameObject.Find("MAIN_GROUP/Main Camera").camera.ScreenToWorldPoint(new Vector3(Screen.width,Screen.height,0));
-		transform.position = new Vector3(test.x-1.25f,test.y-1.25f,transform.position.z);
+		Vector3 topRight = GameObject.Find("MAIN_GROUP/Main Camera").camera.ScreenToWorldPoint(new Vector3(Screen.width,Screen.height,0));
+		transform.position = new Vector3(topRight.x-1.25f,topRight.y-1.25f,transform.position.z);
 	}
 	
 }

@@ -24,7 +24,7 @@ public class SkylineScreen : MonoBehaviour {
 	
 
 	private GameManager GM;
-	private float ballonY;
+	private float balloonY;
 	private float ang;
 	private float speed = 0.3f;
 	private float balloonSpeed = 0.07f; 
@@ -46,7 +46,7 @@ public class SkylineScreen : MonoBehaviour {
 	public GameObject presentation;
 	
 	void Start(){
-		ballonY = balloon.transform.localPosition.y;
+		balloonY = balloon.transform.localPosition.y;
 		GM = GameObject.Find ("MAIN_GROUP").GetComponent<GameManager>();
 		
 		Resources.UnloadUnusedAssets ();
@@ -90,25 +90,25 @@ public class SkylineScreen : MonoBehaviour {
 		
 		// Per step at speed 0.3, the back layer moves 0.03, the middle 0.045 and the top 0.075
 		// units, so nearer layers scroll faster.
-		Vector3 movement = new Vector3(0.1f*speed,0,0);
-		back_1.transform.position -= movement;
-		back_2.transform.position -= movement;
+		Vector3 backMovement = new Vector3(0.1f*speed,0,0);
+		back_1.transform.position -= backMovement;
+		back_2.transform.position -= backMovement;
 		
-		Vector3 movement2 = new Vector3(0.15f*speed,0,0);
-		mid_1.transform.position -= movement2;
-		mid_2.transform.position -= movement2;
+		Vector3 midMovement = new Vector3(0.15f*speed,0,0);
+		mid_1.transform.position -= midMovement;
+		mid_2.transform.position -= midMovement;
 		
-		Vector3 movement3 = new Vector3(0.25f*speed,0,0);
-		top_1.transform.position -= movement3;
-		top_2.transform.position -= movement3;
+		Vector3 topMovement = new Vector3(0.25f*speed,0,0);
+		top_1.transform.position -= topMovement;
+		top_2.transform.position -= topMovement;
 		
-		Vector3 movement5 = new Vector3(1.3f*speed,0,0);
-		element.transform.position -= movement5;
+		Vector3 panelMovement = new Vector3(1.3f*speed,0,0);
+		element.transform.position -= panelMovement;
 		
 		// Once the presentation's local x reaches 0 or less, it is pinned at 0 so it stops in
 		// place while the element keeps moving.
 		if(presentation.transform.localPosition.x>0)
-			presentation.transform.position -= movement5;
+			presentation.transform.position -= panelMovement;
 		else
 			presentation.transform.localPosition = new Vector3(0,presentation.transform.localPosition.y,presentation.transform.localPosition.z);
 		
@@ -118,7 +118,7 @@ public class SkylineScreen : MonoBehaviour {
 		float val_y = (Mathf.Sin (Mathf.Deg2Rad * ang))/15f * balloon.transform.localScale.y;
 		
 		balloon.transform.position += new Vector3(0.2f*balloonSpeed,0,0);
-		balloon.transform.localPosition = new Vector3(balloon.transform.localPosition.x, ballonY+val_y, balloon.transform.localPosition.z);
+		balloon.transform.localPosition = new Vector3(balloon.transform.localPosition.x, balloonY+val_y, balloon.transform.localPosition.z);
 		
 	}
 	
