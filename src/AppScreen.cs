@@ -68,7 +68,7 @@ public class AppScreen : MonoBehaviour {
 		Destroy(gameObject);
 	}
 	
-	System.Collections.IEnumerator LoadImage()
+	IEnumerator LoadImage()
 	{
 	   WWW request = new WWW(GM.url_screenshot[gameID]);
 	

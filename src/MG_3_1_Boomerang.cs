@@ -62,11 +62,11 @@ public class MG_3_1_Boomerang : MonoBehaviour {
 			// A zero touchPoint means no swipe has started yet; the else branch resets it to zero
 			// when the input is released.
 			if(touchPoint == Vector2.zero) {
-				touchPoint = (Vector2)Input.mousePosition;
+				touchPoint = Input.mousePosition;
 				oldPoint = touchPoint;
 			}
 			
-			currentPoint = (Vector2)Input.mousePosition;
+			currentPoint = Input.mousePosition;
 			// Vertical movement counts for a third, so sideways motion decides when the throw
 			// fires.
 			Vector2 tempDelta = new Vector2(currentPoint.x - oldPoint.x, (currentPoint.y - oldPoint.y)/3);
@@ -110,7 +110,7 @@ public class MG_3_1_Boomerang : MonoBehaviour {
 			}
 			
 			// Reads the mouse position as in the mouse branch.
-			currentPoint = (Vector2)Input.mousePosition;
+			currentPoint = Input.mousePosition;
 			Vector2 tempDelta = new Vector2(currentPoint.x - oldPoint.x, (currentPoint.y - oldPoint.y)/3);
 			totalDistance += tempDelta.magnitude;
 			

@@ -88,8 +88,8 @@ public class MG_4_2_MAIN : MonoBehaviour {
 		Vector3 ranPos = new Vector3(Random.Range(-0.8f, 0.8f), Random.Range(-4f, 4f), 0);
 		
 		if(alternatedDeco) 
-		{ GameObject spawned = (GameObject)Instantiate(toSpawn, spawnSX.transform.position + ranPos, Quaternion.identity); }
-		else { GameObject spawned = (GameObject)Instantiate(toSpawn, spawnDX.transform.position + ranPos, Quaternion.identity); }
+		{ Instantiate(toSpawn, spawnSX.transform.position + ranPos, Quaternion.identity); }
+		else { Instantiate(toSpawn, spawnDX.transform.position + ranPos, Quaternion.identity); }
 		
 		// The side flips 2 times out of 3, so two items in a row on the same side happen about a
 		// third of the time.

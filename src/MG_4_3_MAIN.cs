@@ -52,7 +52,7 @@ public class MG_4_3_MAIN : MonoBehaviour {
 	void SpawnItem() {
 		// Evenly spaces spawnPoints slots across ±spawnRange; with 100 points and range 8, the
 		// step is 16/99 ≈ 0.162.
-		float interval = (float) spawnRange * 2 / ((float) spawnPoints - 1);
+		float interval = spawnRange * 2 / (spawnPoints - 1);
 		// The slot index is 0 to 99, so the spawn X runs from -8 to +8 inclusive.
 		float spawnPoint = interval * (int) (Random.Range(0, spawnPoints)) - spawnRange;
 		

@@ -144,7 +144,7 @@ public class SkylineScreen : MonoBehaviour {
 	
 	private void BeginGame(){
 		GameObject.Find("MAIN_GROUP").GetComponent<CalendarObjects>().calendarActive = false;
-		GameObject game = Instantiate (relatedGame) as GameObject;
+		Instantiate (relatedGame);
 		// ScoreScreen later uses these values for its save key and for restarting the game.
 		GM.currentGame = relatedGame;
 		GM.currentGameID = gameID;

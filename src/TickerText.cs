@@ -8,7 +8,7 @@ using System.Collections.Generic;
 public class TickerText : MonoBehaviour {
 	
 	private bool canStart;
-	private System.Collections.ArrayList texts = new System.Collections.ArrayList();
+	private ArrayList texts = new ArrayList();
 	private int currentText = -1;
 	public bool upperOnly;
 
@@ -26,7 +26,7 @@ public class TickerText : MonoBehaviour {
 			canStart = true;
 		} else {
 			// The cast assumes the response decodes to a JSON array; index 0 is shown at once.
-			texts = (System.Collections.ArrayList)JSON.JsonDecode(request.text);
+			texts = (ArrayList)JSON.JsonDecode(request.text);
 			GetComponent<TextMesh>().text = (string)texts[0];
 			canStart = true;
 		}		
