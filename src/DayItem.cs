@@ -1,7 +1,7 @@
 /*
  * Drives one calendar day. It waits for GameManager's download, then compares today's day-of-year
  * with the reveal date to lock or unlock the day, flashes it on its reveal day, shows earned
- * medals and loads the partner-app icon. SelectDay opens the day's skyline screen or a too-early
+ * medals and loads the partner-app icon. SelectDay opens the day's skylineScreen screen or a too-early
  * notice, and the PlayerPrefs keys Opened_App_ and _SCORE carry state between sessions.
  */
 using UnityEngine;
@@ -202,12 +202,12 @@ public class DayItem : MonoBehaviour
 			GameObject mainScreen = (GameObject)Instantiate(Resources.Load("Skylines/SCREEN_SKYLINE_" + Skyline));
 			mainScreen.transform.parent = mainCamera.transform;
 			mainScreen.transform.localPosition = new Vector3(0, 0, 13);
-			SkylineScreen scriptTemp = mainScreen.GetComponent<SkylineScreen>();
+			SkylineScreen skylineScreen = mainScreen.GetComponent<SkylineScreen>();
 			
-			scriptTemp.gesture = gestureSprite;
-			scriptTemp.description = gameDescription;
-			scriptTemp.relatedGame = relatedGame;
-			scriptTemp.gameID = gameID;
+			skylineScreen.gesture = gestureSprite;
+			skylineScreen.description = gameDescription;
+			skylineScreen.relatedGame = relatedGame;
+			skylineScreen.gameID = gameID;
 
 			if(GM.fullMode)
 			{

@@ -160,9 +160,9 @@ public class GameManager : MonoBehaviour
 			Debug.Log(connection.error);
 			if(!GameObject.Find("SCREEN_NoConnection(Clone)")) 
 			{
-				GameObject screenPrefab = (GameObject)Instantiate(Resources.Load("Schermate/SCREEN_NoConnection"));
-				screenPrefab.transform.parent = Camera.main.transform;
-				screenPrefab.transform.localPosition = new Vector3(0, 0, 5);
+				GameObject noConnectionScreen = (GameObject)Instantiate(Resources.Load("Schermate/SCREEN_NoConnection"));
+				noConnectionScreen.transform.parent = Camera.main.transform;
+				noConnectionScreen.transform.localPosition = new Vector3(0, 0, 5);
 				if(GoogleAnalytics.instance)
 					GoogleAnalytics.instance.LogScreen("IMPOSSIBILE CONTATTARE IL SERVER: " + connection.error);
 			}
@@ -181,9 +181,9 @@ public class GameManager : MonoBehaviour
 			{
 				if(!GameObject.Find("SCREEN_NoConnection(Clone)")) 
 				{
-					GameObject screenPrefab = (GameObject)Instantiate(Resources.Load("Schermate/SCREEN_NoConnection"));
-					screenPrefab.transform.parent = Camera.main.transform;
-					screenPrefab.transform.localPosition = new Vector3(0, 0, 5);
+					GameObject noConnectionScreen = (GameObject)Instantiate(Resources.Load("Schermate/SCREEN_NoConnection"));
+					noConnectionScreen.transform.parent = Camera.main.transform;
+					noConnectionScreen.transform.localPosition = new Vector3(0, 0, 5);
 					if(GoogleAnalytics.instance)
 						GoogleAnalytics.instance.LogScreen("ERRORE NELLA DECODIFICA DEL JSON: " + connection.error);
 				}
@@ -205,9 +205,9 @@ public class GameManager : MonoBehaviour
 				
 				if(!GameObject.Find("SCREEN_NoConnection(Clone)")) 
 				{
-					GameObject screenPrefab = (GameObject)Instantiate(Resources.Load("Schermate/SCREEN_NoConnection"));
-					screenPrefab.transform.parent = Camera.main.transform;
-					screenPrefab.transform.localPosition = new Vector3(0, 0, 5);
+					GameObject noConnectionScreen = (GameObject)Instantiate(Resources.Load("Schermate/SCREEN_NoConnection"));
+					noConnectionScreen.transform.parent = Camera.main.transform;
+					noConnectionScreen.transform.localPosition = new Vector3(0, 0, 5);
 					if(GoogleAnalytics.instance)
 					{
 						if(string.IsNullOrEmpty(errorMessage))
@@ -281,9 +281,9 @@ public class GameManager : MonoBehaviour
 	
 	public void Timeout()
 	{
-		GameObject screenPrefab = (GameObject)Instantiate(Resources.Load("Schermate/SCREEN_NoConnection"));
-		screenPrefab.transform.parent = Camera.main.transform;
-		screenPrefab.transform.localPosition = new Vector3(0, 0, 5);
+		GameObject noConnectionScreen = (GameObject)Instantiate(Resources.Load("Schermate/SCREEN_NoConnection"));
+		noConnectionScreen.transform.parent = Camera.main.transform;
+		noConnectionScreen.transform.localPosition = new Vector3(0, 0, 5);
 	}
 
 	public void CheckIfAppsAreInstalled()

@@ -1,4 +1,4 @@
-// The map's jobs, through the host's level 0: start, catalogue, ticker, day cells, scroll, balloon,
+// The map, through the host's level 0: start, catalogue, ticker, day cells, scroll, balloon,
 // skyline, app screen, tutorials, buttons, installed partner apps, resume.
 using System;
 using System.IO;
