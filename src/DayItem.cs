@@ -1,7 +1,7 @@
 /*
  * Drives one calendar day. It waits for GameManager's download, then compares today's day-of-year
  * with the reveal date to lock or unlock the day, flashes it on its reveal day, shows earned
- * medals and loads the partner-app icon. SelectDay opens the day's skylineScreen screen or a too-early
+ * medals and loads the partner-app icon. SelectDay opens the day's skyline screen or a too-early
  * notice, and the PlayerPrefs keys Opened_App_ and _SCORE carry state between sessions.
  */
 using UnityEngine;
