@@ -365,12 +365,12 @@ public class GameManager : MonoBehaviour
 		// CALCOLO DATE CONFERMATE IN LIGNANO
 		
 		// INDICE DEL GIORNO E DELL'ANNO DI INIZIO
-		DateTime tDStart 		= new DateTime(2014, 6, 12);
-		int indexOfDay 			= tDStart.DayOfYear;
+		DateTime eventStart 		= new DateTime(2014, 6, 12);
+		int indexOfDay 			= eventStart.DayOfYear;
 		
 		// INDICE DEL GIORNO E DELL'ANNO DI FINE
-		DateTime tDEnd 			= new DateTime(2014, 7, 30);
-		int indexOfDayEnd 		= tDEnd.DayOfYear;
+		DateTime eventEnd 			= new DateTime(2014, 7, 30);
+		int indexOfDayEnd 		= eventEnd.DayOfYear;
 		
 		// GIORNO ATTUALE
 		int todayIndex 			= DateTime.Now.DayOfYear;
